@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Animation-event hook that plays the assigned clip through SoundManager.
+/// </summary>
+public class PlaySoundShot1 : MonoBehaviour {
+	public AudioClip thunderSound;
+
+	public void playSoundShot1(float vol = 1){
+		SoundManager.play(thunderSound,vol);
+	}
+}
