@@ -178,6 +178,7 @@ public static class Scenes
     {
         GameObject go = prefab(name);
         go.AddComponent<SpriteRenderer>().enabled = false;
+        go.AddComponent<BulletScript>();
         return go;
     }
 
