@@ -35,7 +35,7 @@ public class Music : MonoBehaviour {
 		StartCoroutine("ToPitch",1.0f);
 	}
 	/// <summary>
-	/// Pitch moves linearly over fadeTime seconds. The loop can end just short of the target value.
+	/// Pitch moves linearly over fadeTime seconds. It ends on the target value.
 	/// </summary>
 	private IEnumerator ToPitch(float ptch) {					// метод смены музыки должен быть плавным, чтобы не вызывать диссонанс
 		float startPitch = audioSource.pitch;								// запоминание начального Pitch
@@ -46,6 +46,7 @@ public class Music : MonoBehaviour {
 			t += Time.deltaTime / fadeTime;
 			yield return null;												// окончание единички времени и выход из цикла
 		}
+		audioSource.pitch = endPitch;
 	}
 	private void playMus(){
 		playMus(10);
