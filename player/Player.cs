@@ -52,7 +52,7 @@ public static class Player
     }
 
     // The first name by GameObject.Find, the rest by Transform.Find.
-    static GameObject find(string path)
+    public static GameObject find(string path)
     {
         string[] names = path.Split('/', 2);
         GameObject go = GameObject.Find(names[0]);

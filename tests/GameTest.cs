@@ -41,12 +41,8 @@ public abstract class GameTest
         foreach (string command in commands) Player.command(command);
     }
 
-    protected static GameObject find(string path)
-    {
-        string[] names = path.Split('/', 2);
-        GameObject go = GameObject.Find(names[0]);
-        return names.Length > 1 ? go.transform.Find(names[1]).gameObject : go;
-    }
+    // The object at a path, as the player's commands find it.
+    protected static GameObject find(string path) { return Player.find(path); }
 
     protected static string text(string path) { return find(path).GetComponent<Text>().text; }
 
