@@ -34,11 +34,13 @@ public class HUD : MonoBehaviour {
 
     public void killEm()
     {
+        StopCoroutine("showText");
         StartCoroutine("showText", "Kill'em all!");
     }
 
     public void levelStart(int lev)
     {
+        StopCoroutine("showText");
         StartCoroutine("showText", "Level " + lev);
     }
 

@@ -29,6 +29,7 @@ public class IapDimScript : MonoBehaviour {
         dimIm.enabled = true;
         dimTxt.enabled = true;
         dimTxt.text = mess;
+        StopCoroutine("waitSome");
         StartCoroutine("waitSome");
     }
 

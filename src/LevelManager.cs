@@ -63,6 +63,7 @@ public class LevelManager : MonoBehaviour {
 
     public void getLevel(string str)
     {
+        levelNum = int.Parse(str.Replace("Level", ""));
         StartCoroutine(getScene(str));
     }
 

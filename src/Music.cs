@@ -16,9 +16,9 @@ public class Music : MonoBehaviour {
 		if(I == null){
 			I = this;
 		}else{
-			// A duplicate destroys only this component. The AudioSource below is still added for
-			// it.
+			// A duplicate destroys only this component and adds no AudioSource.
 			Destroy(this);
+			return;
 		}
 		audioSource = Camera.main.gameObject.AddComponent<AudioSource>();	// создание в камере источника звука
 		// Playback starts at half pitch; norm has to be called to reach normal speed.

@@ -10,7 +10,12 @@ public class SingletonObject : MonoBehaviour {
 		/* Obtains a reference of itself */
 		GameObject ThisObject = this.gameObject;
 		/* Obtains a reference of an already existing instance of this class (if exists) */
-		GameObject SingletonInstance = GameObject.Find(this.gameObject.name);
+		GameObject SingletonInstance = ThisObject;
+		foreach (GameObject go in FindObjectsOfType(typeof(GameObject))) {
+			if (go.name == ThisObject.name && go != ThisObject) {
+				SingletonInstance = go;
+			}
+		}
 		/* Checks if there is an already existing instance of this class */
 		if (ThisObject.name == SingletonInstance.name && ThisObject.GetInstanceID() != SingletonInstance.GetInstanceID()) {
 			/* If there is an already existing instance of this class and it is not this one, self-destroy this one */

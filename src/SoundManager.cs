@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// A static pool of AudioSources on the first camera. The pool grows by one whenever every source
@@ -6,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : MonoBehaviour {
 	static AudioSource[] fxSource = new AudioSource[0];
+	static List<AudioSource> pausedSources = new List<AudioSource>();
 	static SoundManager I = null;
 	void Awake(){
 		if(I == null){
@@ -25,8 +27,8 @@ public class SoundManager : MonoBehaviour {
 		bool ready = false;
 		foreach(AudioSource source in fxSource){
 			// A source is reused if it has no clip or has finished playing. Looping sources stay
-			// busy until stop is called.
-			if(!source.clip || !source.isPlaying){
+			// busy until stop is called, and paused ones until unpauseAll.
+			if(!source.clip || (!source.isPlaying && !pausedSources.Contains(source))){
 				ready = true;
 				setSource(source, clip, vol, pan, loop);
 				aso = source;
@@ -44,11 +46,15 @@ public class SoundManager : MonoBehaviour {
 		foreach(AudioSource source in fxSource){
 			if(source == ausource){
 				source.Stop();
+				pausedSources.Remove(source);
 			}
 		}
 	}
 	public static void pauseAll(){
 		foreach(AudioSource source in fxSource){
+			if(source.isPlaying){
+				pausedSources.Add(source);
+			}
 			source.Pause();
 		}
 	}
@@ -56,6 +62,7 @@ public class SoundManager : MonoBehaviour {
 		foreach(AudioSource source in fxSource){
 			source.UnPause();
 		}
+		pausedSources.Clear();
 	}
 	public static void setVolume(AudioSource aso, float vol){
 		foreach(AudioSource source in fxSource){

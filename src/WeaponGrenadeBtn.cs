@@ -39,6 +39,7 @@ public class WeaponGrenadeBtn : MonoBehaviour {
 		ready = true;											// готовность grenы
 		paused = false;											// отсутствия пауз
 		txt.text=string.Empty;									// отсутствие текста о количестве grenива
+		count = 0;
 	}
 	public void setpause(){									// пауза
 		paused=true;										// ставим метку паузы

@@ -216,8 +216,10 @@ namespace UnityEngine
         {
             MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             object[] args = m.GetParameters().Length == 0 ? new object[0] : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-            World.start(this, (IEnumerator)m.Invoke(this, args));
+            World.start(this, (IEnumerator)m.Invoke(this, args), methodName);
         }
+
+        public void StopCoroutine(string methodName) { World.routines.RemoveAll(r => r.owner == this && r.name == methodName); }
 
         public void StopAllCoroutines() { World.routines.RemoveAll(r => r.owner == this); }
     }

@@ -25,6 +25,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator e;
+            public string name;                                                                // the method's, when started by name
             public double until;
             public int frame;
         }
@@ -144,9 +145,9 @@ namespace UnityEngine
             o.destroyed = true;
         }
 
-        internal static void start(MonoBehaviour owner, IEnumerator e)
+        internal static void start(MonoBehaviour owner, IEnumerator e, string name = null)
         {
-            Routine r = new Routine { owner = owner, e = e };
+            Routine r = new Routine { owner = owner, e = e, name = name };
             routines.Add(r);
             step(r);
         }

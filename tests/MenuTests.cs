@@ -14,6 +14,8 @@ public class MenuTests : GameTest
         play("send Title play_btn", "wait 1");
         Assert.Equal("Level1", World.scene);
         Assert.Equal(1, Prefs.I.CONTINUE);
+        play("send Managers getNextLevel", "wait 1");
+        Assert.Equal("Level2", World.scene);
     }
 
     [Fact]
@@ -187,5 +189,7 @@ public class MenuTests : GameTest
         Assert.NotSame(a, b);
         play("wait 0.2");
         Assert.Same(b, SoundManager.play(clip));
+        SoundManager.pauseAll();
+        Assert.NotSame(a, SoundManager.play(clip));
     }
 }
