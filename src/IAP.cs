@@ -30,8 +30,8 @@ public class IAP : MonoBehaviour {
         IapDimScript.I.setMess("All weaponszzz!!!");
     }
 
-    public void error2(Product prdkt, PurchaseFailureReason rsn)
+    public void error2(Product product, PurchaseFailureReason reason)
     {
-        IapDimScript.I.setMess(prdkt + "\n" + rsn);
+        IapDimScript.I.setMess(product + "\n" + reason);
     }
 }
