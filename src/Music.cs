@@ -37,9 +37,8 @@ public class Music : MonoBehaviour {
 	/// <summary>
 	/// Pitch moves linearly over fadeTime seconds. It ends on the target value.
 	/// </summary>
-	private IEnumerator ToPitch(float ptch) {					// метод смены музыки должен быть плавным, чтобы не вызывать диссонанс
+	private IEnumerator ToPitch(float endPitch) {				// метод смены музыки должен быть плавным, чтобы не вызывать диссонанс
 		float startPitch = audioSource.pitch;								// запоминание начального Pitch
-		float endPitch = ptch;												// 
 		float t = 0.0f;														// нулевое смещение таймера
 		while (t<1.0f) {													// в течении единички времени меняется Pitch зукука
 			audioSource.pitch = Mathf.Lerp(startPitch, endPitch, t);
@@ -68,8 +67,7 @@ public class Music : MonoBehaviour {
 		if(audioSource.isPlaying){										// если уже кто-то проигрывается, то остановить
 			audioSource.Stop();											//
 		}																//
-		AudioClip cl = audioClips[mussInd];								// 
-		audioSource.clip = cl;											// установка музыкального файла
+		audioSource.clip = audioClips[mussInd];							// установка музыкального файла
 		audioSource.loop = true;										// установка цикловой неопеределённости
 		audioSource.Play();												// старт
 	}
