@@ -13,7 +13,7 @@ public class GoodsPanel : MonoBehaviour, IBeginDragHandler, IDragHandler
     private void Start()
     {
         width = GetComponent<RectTransform>().rect.width;
-        float rw = (float)Screen.width;
+        float rw = Screen.width;
         minX = width * 0.5f - rw * 0.5f;
         maxX = rw * 0.5f - width * 0.5f;
         targetX = minX;
@@ -32,8 +32,7 @@ public class GoodsPanel : MonoBehaviour, IBeginDragHandler, IDragHandler
         float newX = data.position.x - startEvPos + startObjPos;
         if (newX > minX) { newX = minX; }
         if (newX < maxX) { newX = maxX; }
-        Vector3 maxPos = transform.localPosition;
-        Vector3 newPos = new Vector3(newX, maxPos.y, maxPos.z);
-        transform.localPosition = newPos;
+        Vector3 pos = transform.localPosition;
+        transform.localPosition = new Vector3(newX, pos.y, pos.z);
     }
 }
