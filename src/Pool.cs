@@ -27,9 +27,9 @@ public class Pool : MonoBehaviour{
         }
     }
 
-    public GameObject create(GameObject prefb, Transform paren)
+    public GameObject create(GameObject prefab, Transform parent)
     {
-        string name = prefb.name;
+        string name = prefab.name;
         GameObject obj = null;
 
         if(pools.ContainsKey(name))
@@ -50,18 +50,18 @@ public class Pool : MonoBehaviour{
 
         if(!obj)
         {
-            obj = Instantiate(prefb);
+            obj = Instantiate(prefab);
             obj.name = name;
         }
 
-        obj.transform.parent = paren;
+        obj.transform.parent = parent;
 
         return obj;
     }
 
-    public void flush(GameObject prefb)
+    public void flush(GameObject obj)
     {
-        string name = prefb.name;
+        string name = obj.name;
 
         bool rewrited = false;
 
@@ -78,7 +78,7 @@ public class Pool : MonoBehaviour{
             {
                 freePos = i;
             }
-            if(entries[i]==prefb)
+            if(entries[i]==obj)
             {
                 rewrited = true;
             }
@@ -88,7 +88,7 @@ public class Pool : MonoBehaviour{
         {
             if(!rewrited)
             { 
-                entries[freePos] = prefb;
+                entries[freePos] = obj;
                 rewrited = true;
             }
         }
@@ -102,7 +102,7 @@ public class Pool : MonoBehaviour{
             {
                 newEnries[j] = entries[j];
             }
-            newEnries[j] = prefb;
+            newEnries[j] = obj;
             pools[name] = newEnries;
 
         } else
