@@ -61,11 +61,11 @@ public class ShooterControl : MonoBehaviour {
 		// Bullets are spawned under "Level" and positions are expressed relative to it, so the
 		// scene must contain an object with that name.
 		container=GameObject.Find("Level").transform;									// container на центр уровня
-		bulletEmiter=transform.Find("fireCenter").transform;			// 
+		bulletEmiter=transform.Find("fireCenter");			// 
 		// The pivot is the sum of two local positions, which puts it in the same Level-relative
 		// space as pointer positions.
-		Vector3 fC=transform.Find("angleCenter").transform.localPosition+transform.localPosition;	// 
-		angleCenterPos=new Vector2(fC.x,fC.y);							// 
+		Vector3 aC=transform.Find("angleCenter").localPosition+transform.localPosition;	// 
+		angleCenterPos=new Vector2(aC.x,aC.y);							// 
 		dieSound = Resources.Load<AudioClip>("snd/die");
 		// Owning either blade switches close-range hits to the slash path; the sprite of a blade
 		// that is not owned is hidden.
@@ -131,8 +131,8 @@ public class ShooterControl : MonoBehaviour {
 		angleControl(pos);											// вызов метода доворота всего тела в сторону взгляда
 		target=pos;													// сохронение точки взгляда (нужно для определения угла в предыдущем и последующих методах class
 	}																// 
-	public void pointerPress(bool bol){								// метод из ShooterEventListener, который обрабатывает нажатие кнопки мышки (или пальца по экрану) 
-		press=bol;												// чтобы сохранг=нить нажатие или опускание кнопки
+	public void pointerPress(bool pressed){							// метод из ShooterEventListener, который обрабатывает нажатие кнопки мышки (или пальца по экрану) 
+		press=pressed;											// чтобы сохранг=нить нажатие или опускание кнопки
 	}																// 
 	/// <summary>
 	/// Called when the previous bullet is spent. An empty clip starts the reload animation and
