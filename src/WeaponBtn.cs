@@ -44,7 +44,7 @@ public class WeaponBtn : MonoBehaviour {
 		Prefs.I.WEAPON=weapon;														// сохраняем тип оружия в Преф
 		// Every sibling button re-checks its visibility. The grenade button reacts only while its
 		// grenade is ready.
-		transform.parent.transform.BroadcastMessage ("update");						// делаем с данной кнопки броадкаст, чтобы другие кнопки могли изменить себя соответственно данному своевыбору
+		transform.parent.BroadcastMessage ("update");						// делаем с данной кнопки броадкаст, чтобы другие кнопки могли изменить себя соответственно данному своевыбору
 		ShooterControl.I.updateWeapon();											// просят ShooterControl обновить свой вход в прибора стрельбы
 	}																				//
 	public void update(){															// если обновить просют, то данная кнопка проверяет, нужно ли сделать её не показной

@@ -49,12 +49,12 @@ public class WeaponGrenadeBtn : MonoBehaviour {
 	}														//
 	public void shoot(){									// сигнал о том, что grena была выпущена
 		// The cooldown starts only after a throw. The button stays shown until update hides it.
-		StartCoroutine("readyToready");						// вызываем метод, который дождется, когда прошлый gren будет готов к выстрелу
+		StartCoroutine("cooldown");							// вызываем метод, который дождется, когда прошлый gren будет готов к выстрелу
 	}														//
 	void OnMouseDown(){							// сигнал нажатия данной кнопки
 		if(ready){											// если grena в состоянии выстрелили эсли нет, то нажатие игнорируется
 			Prefs.I.WEAPON=weapon;							// установка grena, как текущего типа оружия
-			transform.parent.transform.BroadcastMessage ("update");		// broadcast чтобы другие кнопки знали, что их своевыбор сменился
+			transform.parent.BroadcastMessage ("update");		// broadcast чтобы другие кнопки знали, что их своевыбор сменился
 			ShooterControl.I.updateWeapon();										// просим сменить приц на свой положенный
 		}
 	}
@@ -79,7 +79,7 @@ public class WeaponGrenadeBtn : MonoBehaviour {
 			}												// конец проверки своего выбора
 		}													// 
 	}														//
-	private IEnumerator readyToready(){						// метод, который уменьшает состояние есть grena и после задержки восстанавливает состояние на есть grena
+	private IEnumerator cooldown(){							// метод, который уменьшает состояние есть grena и после задержки восстанавливает состояние на есть grena
 		float t=0;											// обнуление таймера задержки
 		ready=false;										// установка нет grena (в смысле не готова к выстрелу
 		while(t<delay){										// ожидаем обозначенного времени
