@@ -28,7 +28,7 @@ public class ShooterEventListener : MonoBehaviour	, IPointerDownHandler,  IDragH
 			ShooterControl.I.pointerPosition(new Vector2(_pos.x,_pos.y)-levelCenter);	// отправление позиции не дy мира со смещением - сигнал идёт к объекту, который рисует прицел и управлен доворотом
 		}															// 
 		// A drag also counts as a press, so holding a finger down keeps the shooter firing.
-		ShooterControl.I.pointerPress(true);					// отправление сигнала о нажатии до MouseShootControl, который может определить, где и что выстрелить
+		ShooterControl.I.pointerPress(true);					// отправление сигнала о нажатии до ShooterControl, который может определить, где и что выстрелить
 	}																// 
 	public void OnPointerDown(PointerEventData data){				// тоже самое, что предыдущий метод, но только означает, что начальник (телефон или пальчик) коснулся сенсора
 		if(mobile){													//
